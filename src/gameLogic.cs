@@ -49,10 +49,6 @@ public class gameLogic : MonoBehaviour
 	
 	private int voiceOffset;
 	
-	public gameLogic()
-	{
-	}
-	
 	public virtual void Start()
 	{
 		Screen.lockCursor = true;

@@ -5,10 +5,6 @@ using Boo.Lang;
 [Serializable]
 public class titleLogic : MonoBehaviour
 {
-	public titleLogic()
-	{
-	}
-	
 	public virtual void Start()
 	{
 		GameObject targ = this.gameObject;
