@@ -118,14 +118,13 @@ public class gameLogic : MonoBehaviour
 			if (keyRaspberryFound && !doorRaspberryOpen)
 			{
 				doorRaspberryOpen = true;
-				GameObject targ = this.doorObject[0];
 				Hash moveArgs = new Hash();
 				// MoveBy is relative, so a door slides 2.5 units down from wherever it stands; the
 				// open flag keeps it from being moved twice.
 				moveArgs.Add("y", -2.5f);
 				moveArgs.Add("time", 2);
 				moveArgs.Add("easetype", iTween.EaseType.linear);
-				iTween.MoveBy(targ, moveArgs);
+				iTween.MoveBy(this.doorObject[0], moveArgs);
 				GameObject.Find("sndRockDrag").audio.Play();
 				// The wait matches the 2 second tween time, so the drag sound stops when the door
 				// finishes moving.
@@ -151,12 +150,11 @@ public class gameLogic : MonoBehaviour
 			if (keyTealFound && !doorTealOpen)
 			{
 				doorTealOpen = true;
-				GameObject targ = this.doorObject[1];
 				Hash moveArgs = new Hash();
 				moveArgs.Add("y", -2.5f);
 				moveArgs.Add("time", 2);
 				moveArgs.Add("easetype", iTween.EaseType.linear);
-				iTween.MoveBy(targ, moveArgs);
+				iTween.MoveBy(this.doorObject[1], moveArgs);
 				GameObject.Find("sndRockDrag").audio.Play();
 				yield return new WaitForSeconds(2);
 				GameObject.Find("sndRockDrag").audio.Stop();
@@ -180,12 +178,11 @@ public class gameLogic : MonoBehaviour
 			if (keyPurpleFound && !doorPurpleOpen)
 			{
 				doorPurpleOpen = true;
-				GameObject targ = this.doorObject[2];
 				Hash moveArgs = new Hash();
 				moveArgs.Add("y", -2.5f);
 				moveArgs.Add("time", 2);
 				moveArgs.Add("easetype", iTween.EaseType.linear);
-				iTween.MoveBy(targ, moveArgs);
+				iTween.MoveBy(this.doorObject[2], moveArgs);
 				GameObject.Find("sndRockDrag").audio.Play();
 				yield return new WaitForSeconds(2);
 				GameObject.Find("sndRockDrag").audio.Stop();
@@ -209,12 +206,11 @@ public class gameLogic : MonoBehaviour
 			if (keyGreyFound && !doorGreyOpen)
 			{
 				doorGreyOpen = true;
-				GameObject targ = this.doorObject[3];
 				Hash moveArgs = new Hash();
 				moveArgs.Add("y", -2.5f);
 				moveArgs.Add("time", 2);
 				moveArgs.Add("easetype", iTween.EaseType.linear);
-				iTween.MoveBy(targ, moveArgs);
+				iTween.MoveBy(this.doorObject[3], moveArgs);
 				GameObject.Find("sndRockDrag").audio.Play();
 				yield return new WaitForSeconds(2);
 				GameObject.Find("sndRockDrag").audio.Stop();
@@ -281,12 +277,11 @@ public class gameLogic : MonoBehaviour
 			if (!doorEndOpen)
 			{
 				doorEndOpen = true;
-				GameObject targ = this.doorObject[4];
 				Hash moveArgs = new Hash();
 				moveArgs.Add("y", -3);
 				moveArgs.Add("time", 2);
 				moveArgs.Add("easetype", iTween.EaseType.linear);
-				iTween.MoveBy(targ, moveArgs);
+				iTween.MoveBy(this.doorObject[4], moveArgs);
 			}
 			// The end door needs no key, and its narration plays once, guarded separately from the
 			// door.

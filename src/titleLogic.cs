@@ -7,7 +7,6 @@ public class titleLogic : MonoBehaviour
 {
 	public virtual void Start()
 	{
-		GameObject targ = this.gameObject;
 		Hash rotateArgs = new Hash();
 		// RotateBy counts in full turns, so one turn on z every 20 seconds, repeated with linear
 		// easing for a steady spin.
@@ -15,7 +14,7 @@ public class titleLogic : MonoBehaviour
 		rotateArgs.Add("time", 20);
 		rotateArgs.Add("looptype", iTween.LoopType.loop);
 		rotateArgs.Add("easetype", iTween.EaseType.linear);
-		iTween.RotateBy(targ, rotateArgs);
+		iTween.RotateBy(this.gameObject, rotateArgs);
 	}
 	
 	public virtual void Update()
